@@ -90,7 +90,7 @@ public class FormationManager : MonoBehaviour {
 
         while (j <= 5)
         {
-            Instantiate(Jets2, WayPoints.points[0].position, Quaternion.identity);
+            Instantiate(Jets2, WayPoints2.points[0].position, Quaternion.identity);
             yield return new WaitForSeconds(0.2f);
             j++;
         }

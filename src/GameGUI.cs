@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System;
+using System.Collections;
 
 
 
@@ -153,11 +154,13 @@ public class GameGUI : MonoBehaviour {
 		googleAnalytics.LogTiming ("GamePlay", time, "GamePlay", "GamePlay");
 		PlayerPrefs.SetInt ("Best_score", PlayerPrefs.GetInt ("Best_score") + total_score);
 		
-        Invoke ("showButtons",3);
+        // time is stopped, so the 3 seconds are counted in real time
+        StartCoroutine (showButtons ());
 	}
 
-	void showButtons ()
+	IEnumerator showButtons ()
 	{
+		yield return new WaitForSecondsRealtime (3);
 		gameover_buttons.SetActive (true);
 	}
 
