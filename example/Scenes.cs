@@ -145,9 +145,9 @@ public static class Scenes {
 			player.fire_position = make("Fire Point", player.gun, 0.8f, 0).transform;
 			player.sheild = make("Shield", ship.transform, active: false, tag: "shield");
 			player.sheild.AddComponent<Sheild>();
-			// Its trigger box removes what touches it and stops enemy bullets; its solid box meets enemies.
-			box(player.sheild, 2f, 2f);
+			// Its solid box meets enemies and enemy bullets; its trigger edge removes the enemies it touches.
 			box(player.sheild, 2f, 2f, false);
+			box(make("Shield Edge", player.sheild.transform, tag: "shield"), 2f, 2f);
 			ship.AddComponent<PlayerMovement>();
 			ship.AddComponent<MagnetPower>();
 			selection.players[i] = ship;
