@@ -295,7 +295,7 @@ public static class Scenes {
 		FormationManager manager = make("Formation Manager").AddComponent<FormationManager>();
 		manager.timetoforamtion = 30;
 		GameObject jet(string name) {
-			GameObject go = box(prefab(name, "enemy"), 0.8f, 0.5f).gameObject;
+			GameObject go = body(prefab(name, "enemy"), 0.8f, 0.5f);
 			EnemyHealthController health = go.AddComponent<EnemyHealthController>();
 			health.Health = 1;
 			health.noOfCoins = 1;
