@@ -23,6 +23,9 @@ public static class Program {
 			Console.WriteLine("> " + line.Trim());
 			try {
 				play(words);
+			} catch (TargetInvocationException e) {
+				// A button's script failed; the engine logs it and the game goes on.
+				Console.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
 			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException) {
 				Console.WriteLine("? " + e.Message);
 			}
