@@ -44,15 +44,13 @@ namespace UnityEngine {
 		readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 		public void SetFloat(string name, float value) { floats[name] = value; }
 		public void SetInteger(string name, int value) { ints[name] = value; }
-		public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0;
 		public int GetInteger(string name) => ints.TryGetValue(name, out int value) ? value : 0;
 	}
 
 	public class AudioClip : Object { }
 
-	// Notes what plays: the clip it loops, and a line for each one-shot sound.
+	// Notes what plays: whether it plays, and a line for each one-shot sound.
 	public class AudioSource : Behaviour {
-		public AudioClip clip;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }

@@ -22,7 +22,6 @@ namespace UnityEngine {
 
 	public struct Vector3 {
 		public float x, y, z;
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 left => new Vector3(-1, 0, 0);
