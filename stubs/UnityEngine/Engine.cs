@@ -62,7 +62,8 @@ namespace UnityEngine {
 			levelStart = time;
 			building = true;
 			try { scenes[index](); } finally { building = false; }
-			foreach (GameObject go in active) foreach (Component c in go.components.ToList()) wake(c);
+			foreach (GameObject go in objects.ToList())
+				if (go.inScene && go.activeInHierarchy) foreach (Component c in go.components.ToList()) wake(c);
 		}
 
 		// host: runs frames for the given seconds of real time.
