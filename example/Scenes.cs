@@ -222,10 +222,7 @@ public static class Scenes {
 	static void enemies(GameObject explosion, GameObject enemyBullet) {
 		GameObject manager = make("Enemy Manager");
 		EnemyManager waves = manager.AddComponent<EnemyManager>();
-		GameObject enemy(string name, float width) {
-			GameObject go = body(make(name, manager.transform, active: false, tag: "enemy"), width, 0.8f, false);
-			return go;
-		}
+		GameObject enemy(string name, float width) => body(make(name, manager.transform, active: false, tag: "enemy"), width, 0.8f, false);
 		Slider slider(GameObject go) {
 			Slider s = make("Slider", go.transform, 0, 0.7f, false).AddComponent<Slider>();
 			s.value = 1;

@@ -58,7 +58,6 @@ namespace GoogleMobileAds.Api {
 		}
 		public bool IsLoaded() => loaded;
 		public void Show() {
-			if (!loaded) return;
 			loaded = false;
 			Console.WriteLine("Ads: interstitial shown");
 			AdOpened?.Invoke(this, EventArgs.Empty);

@@ -10,9 +10,7 @@ namespace Prime31 {
 		public string productId { get; set; }
 	}
 
-	public class GoogleSkuInfo {
-		public string productId { get; set; }
-	}
+	public class GoogleSkuInfo { }
 
 	public static class GoogleIAB {
 		public static void init(string publicKey) {
@@ -20,9 +18,7 @@ namespace Prime31 {
 		}
 
 		public static void queryInventory(string[] skus) {
-			var skuInfos = new List<GoogleSkuInfo>();
-			foreach (string sku in skus) skuInfos.Add(new GoogleSkuInfo { productId = sku });
-			GoogleIABManager.later(() => GoogleIABManager.inventory(new List<GooglePurchase>(), skuInfos));
+			GoogleIABManager.later(() => GoogleIABManager.inventory(new List<GooglePurchase>(), new List<GoogleSkuInfo>()));
 		}
 
 		public static void purchaseProduct(string sku) {
