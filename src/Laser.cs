@@ -12,6 +12,10 @@ public class Laser : MonoBehaviour {
 	void Update () 
 	{	
 		transform.Translate (Vector3.right * 2 * Time.deltaTime,Space.Self);
+		// Gone once it has crossed the screen's right edge.
+		if (transform.position.x > CameraPositions.max_VtoW.x) {
+			Destroy (gameObject);
+		}
 	}
 
 	void OnTriggerEnter2D(Collider2D col)

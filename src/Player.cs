@@ -28,6 +28,12 @@ public class Player : MonoBehaviour {
 		rigid = GetComponent<Rigidbody2D> ();
 	}
 
+	void LateUpdate () {
+		// Whatever moved the ship this frame, it stays on the screen.
+		Vector3 at = transform.position;
+		transform.position = new Vector3 (Mathf.Clamp (at.x, CameraPositions.min_VtoW.x, CameraPositions.max_VtoW.x), Mathf.Clamp (at.y, CameraPositions.min_VtoW.y, CameraPositions.max_VtoW.y), at.z);
+	}
+
 	public void increaseScore(int score) {
 		gui.setScore (score);
 	}
@@ -90,7 +96,8 @@ public class Player : MonoBehaviour {
 			Vector3 at = fire_position.position + gun.up * ((i - BulletUpgradenumber * 0.5f) * 0.4f);
 			GameObject tmp_bullet = (GameObject)Instantiate (bullet, at, gun.rotation);
 			tmp_bullet.GetComponent<Rigidbody2D> ().velocity = gun.right * bullet_speed;
-			Destroy (tmp_bullet, 5f);
+			// Gone once it has crossed the screen's right edge.
+			Destroy (tmp_bullet, (CameraPositions.max_VtoW.x - at.x) / tmp_bullet.GetComponent<Rigidbody2D> ().velocity.x);
 		}
 	}
 
@@ -100,9 +107,7 @@ public class Player : MonoBehaviour {
 	}
 
 	public void laserfire() {
-		GameObject tmp_laser = (GameObject)Instantiate (laser, fire_position.position, Quaternion.identity);
-		// The laser crosses the screen in about 9 seconds.
-		Destroy (tmp_laser, 10f);
+		Instantiate (laser, fire_position.position, Quaternion.identity);
 	}
 
 	public void activatesheild() {

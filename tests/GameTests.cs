@@ -51,6 +51,15 @@ public class GameTests : Play {
 		Wait(0.2f);
 		Gui.moveNormal_Pressed();
 		Assert.Equal(-5.7f, Ship.transform.position.x, 1);
+		// Held, a move button stops at the screen's edge, and so does the pointer.
+		Gui.moveUp_Pressed();
+		Wait(4);
+		Gui.moveNormal_Pressed();
+		Assert.Equal(5f, Ship.transform.position.y, 2);
+		Input.SetMouse(true, 1440, 800);
+		Gui.move();
+		Wait(2);
+		Assert.Equal(9f, Ship.transform.position.x, 2);
 		// Screen (720, 400) is the world's origin; the ship keeps xOffSet ahead of the pointer.
 		Input.SetMouse(true, 720, 400);
 		Gui.move();
@@ -114,6 +123,9 @@ public class GameTests : Play {
 		Spawn(Waves.small_enemies[0], top.transform.position.x + 0.5f, top.transform.position.y + 0.45f);
 		Engine.Frame();
 		Assert.Equal(3, Count("Bullet(Clone)"));
+		// The others are gone once they cross the screen's right edge.
+		Wait(1.3f);
+		Assert.Equal(0, Count("Bullet(Clone)"));
 	}
 
 	[Fact]
@@ -149,6 +161,8 @@ public class GameTests : Play {
 		float x = laser.transform.position.x;
 		Wait(1);
 		Assert.Equal(x + 2, laser.transform.position.x, 1);
+		Wait(6.5f);
+		Assert.Null(Obj("Laser(Clone)"));
 	}
 
 	[Fact]

@@ -96,6 +96,7 @@ namespace UnityEngine {
 				if (!routine.owner.gameObject.activeInHierarchy) continue;
 				if (routine.frame < frameCount && routine.due <= time && routine.realDue <= realtime) step(routine); else routines.Add(routine);
 			}
+			foreach (MonoBehaviour script in scripts.Where(running)) send(script, "LateUpdate");
 			foreach (var doom in doomed.Where(d => d.due <= time).ToList()) {
 				doomed.Remove(doom);
 				if (doom.obj is GameObject go) destroy(go);
