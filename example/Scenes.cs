@@ -194,7 +194,7 @@ public static class Scenes {
 
 	static GameGUI hud(GoogleAnalyticsV3 ga, SimpleGoogleAdmobScript ads) {
 		GameObject canvas = make("GameGUI");
-		canvas.AddComponent<AudioSource>();
+		canvas.AddComponent<AudioSource>().clip = new AudioClip { name = "music" };
 		GameGUI gui = canvas.AddComponent<GameGUI>();
 		gui.googleAnalytics = ga;
 		gui.adManager = ads;

@@ -131,6 +131,7 @@ public class GameTests : Play {
 	[Fact]
 	public void BombFliesToTheCentreAndBlasts() {
 		PlayerPrefs.SetInt("total_missile", 1);
+		PlayerPrefs.SetInt("sound", 1);
 		Game(3);
 		Gui.bomb_pressed();
 		Assert.Equal(0, Pref("total_missile"));

@@ -77,14 +77,13 @@ namespace UnityEngine {
 			Time.deltaTime = frameTime * Time.timeScale;
 			time += Time.deltaTime;
 			realtime += frameTime;
+			start();
 			if (Time.deltaTime > 0) physics();
 			List<MonoBehaviour> scripts = active.SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 			if (Input.GetMouseButtonDown(0))
 				foreach (MonoBehaviour script in scripts.Where(s => s is IPointerDownHandler))
 					((IPointerDownHandler)script).OnPointerDown(new PointerEventData { selectedObject = script.gameObject });
-			foreach (MonoBehaviour script in scripts.Where(running)) {
-				if (!script.started) { script.started = true; send(script, "Start"); }
-			}
+			start();
 			foreach (MonoBehaviour script in scripts.Where(running)) send(script, "Update");
 			foreach (Timer timer in timers.Where(t => t.due <= time).ToList()) {
 				if (!timers.Contains(timer)) continue;
@@ -104,6 +103,13 @@ namespace UnityEngine {
 			}
 			Input.endFrame();
 			if (pendingScene.HasValue) LoadScene(pendingScene.Value);
+		}
+
+		// Start for each running script that has not started: before the physics step, and again
+		// before Update for what the contacts made.
+		static void start() {
+			foreach (MonoBehaviour script in active.SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(running))
+				if (!script.started) { script.started = true; send(script, "Start"); }
 		}
 
 		internal static void loadLater(int index) { pendingScene = index; }
