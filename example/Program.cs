@@ -42,10 +42,16 @@ public static class Program {
 			case "mouse": Input.SetMouse(true, number(words[1]), number(words[2])); break;
 			case "release": Input.SetMouse(false, Input.mousePosition.x, Input.mousePosition.y); break;
 			case "touch": Input.SetTouch(Enum.Parse<TouchPhase>(words[1], true), number(words[2]), number(words[3])); break;
-			case "scene": SceneManager.LoadScene(int.Parse(words[1])); break;
+			case "scene":
+				// The scene loads at the end of this frame and starts in the next, before any command.
+				SceneManager.LoadScene(int.Parse(words[1]));
+				Engine.Frame();
+				break;
 			case "set": PlayerPrefs.SetInt(words[1], int.Parse(words[2])); break;
 			case "login":
-				if (words[1] == "facebook") FacebookAndroid.login(); else TwitterAndroid.login();
+				if (words[1] == "facebook") FacebookAndroid.login();
+				else if (words[1] == "twitter") TwitterAndroid.login();
+				else throw new ArgumentException("unknown service " + words[1]);
 				break;
 			case "leaderboard": GameCenter.show_leaderboard = true; break;
 			case "show": show(); return;
@@ -69,7 +75,11 @@ public static class Program {
 		Console.WriteLine("prefs: " + string.Join(", ", Engine.prefs.Select(p => p.Key + "=" + p.Value)));
 		foreach (GameObject go in Engine.sceneObjects) {
 			Text text = go.GetComponent<Text>();
-			Console.WriteLine("  " + go.name + " " + go.transform.position + (text != null ? " \"" + text.text + "\"" : ""));
+			Slider slider = go.GetComponent<Slider>();
+			Image image = go.GetComponent<Image>();
+			Console.WriteLine("  " + go.name + " " + go.transform.position + (text != null ? " \"" + text.text + "\"" : "")
+				+ (slider != null ? " value " + slider.value.ToString("F2", invariant) : "")
+				+ (image != null ? " fill " + image.fillAmount.ToString("F2", invariant) : ""));
 		}
 	}
 }

@@ -259,13 +259,15 @@ public static class Scenes {
 			}
 			return pool;
 		}
-		waves.small_enemies = planes("Plane", 5, false, false);
+		// EnemyManager sends each pool's next one in turn: enough of each that, at the rates of
+		// stages 1 to 11, none is sent again while it is still on its course.
+		waves.small_enemies = planes("Plane", 12, false, false);
 		waves.big_enemies = planes("Big Plane", 1, true, false);
-		waves.small_chopper = planes("Chopper", 4, false, true);
+		waves.small_chopper = planes("Chopper", 12, false, true);
 		waves.big_chopper = planes("Big Chopper", 1, true, true);
-		waves.small_jeep = jeeps("Jeep", 3, false);
+		waves.small_jeep = jeeps("Jeep", 5, false);
 		waves.big_jeep = jeeps("Big Jeep", 1, true);
-		waves.small_tank = jeeps("Tank", 3, false);
+		waves.small_tank = jeeps("Tank", 5, false);
 		waves.big_tank = new GameObject[1];
 		GameObject big = enemy("Big Tank", 2f);
 		Tank tank = big.AddComponent<Tank>();
@@ -276,7 +278,7 @@ public static class Scenes {
 		tank.slider = slider(big);
 		tank.noOfCoins = 5;
 		waves.big_tank[0] = big;
-		waves.drones = new GameObject[3];
+		waves.drones = new GameObject[14];
 		for (int i = 0; i < waves.drones.Length; i++) {
 			waves.drones[i] = enemy("Drone " + i, 1f);
 			Drone drone = waves.drones[i].AddComponent<Drone>();
@@ -292,7 +294,7 @@ public static class Scenes {
 		FormationManager manager = make("Formation Manager").AddComponent<FormationManager>();
 		manager.timetoforamtion = 30;
 		GameObject jet(string name) {
-			GameObject go = body(prefab(name, "enemy"), 0.8f, 0.5f);
+			GameObject go = body(prefab(name, "enemy"), 0.8f, 0.5f, false);
 			EnemyHealthController health = go.AddComponent<EnemyHealthController>();
 			health.Health = 1;
 			health.noOfCoins = 1;
