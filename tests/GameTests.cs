@@ -21,7 +21,7 @@ public class GameTests : Play {
 		Assert.False(Gui.lasertext.transform.parent.gameObject.activeSelf);
 		Assert.True(Gui.bomb_button.activeSelf);
 		Assert.Equal(0, AudioListener.volume);
-		Assert.False(Gui.GetComponent<AudioSource>().isPlaying);
+		Assert.Contains("(music) off", Log);
 		Assert.Contains("Analytics: screen Game Play", Log);
 		Assert.Equal(new[] { "Player Ship 3" }, GameObject.FindGameObjectsWithTag("Player").Select(go => go.name));
 		Assert.Equal(-6.7f, Ship.transform.position.x, 3);
@@ -36,7 +36,7 @@ public class GameTests : Play {
 		Assert.False(Gui.bomb_button.activeSelf);
 		Assert.True(Gui.bombtext.transform.parent.gameObject.activeSelf);
 		Assert.Equal(1, AudioListener.volume);
-		Assert.True(Gui.GetComponent<AudioSource>().isPlaying);
+		Assert.Contains("(music) on", Log);
 	}
 
 	[Fact]

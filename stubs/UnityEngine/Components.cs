@@ -49,13 +49,12 @@ namespace UnityEngine {
 
 	public class AudioClip : Object { }
 
-	// Notes what plays: a line when its clip starts and stops, and one for each one-shot sound
+	// Prints what plays: a line when its clip starts and stops, and one for each one-shot sound
 	// that the listener's volume lets be heard.
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; Console.WriteLine("(" + clip?.name + ") on"); }
-		public void Stop() { isPlaying = false; Console.WriteLine("(" + clip?.name + ") off"); }
+		public void Play() { Console.WriteLine("(" + clip?.name + ") on"); }
+		public void Stop() { Console.WriteLine("(" + clip?.name + ") off"); }
 		public void PlayOneShot(AudioClip clip) {
 			if (AudioListener.volume > 0) Console.WriteLine("(sound) " + clip?.name);
 		}
