@@ -467,7 +467,7 @@ public class EnemyManager : MonoBehaviour {
             bigchopper_index = 0;
         }
         bool is_chopper_active = false;
-        foreach (var air_obj in big_enemies)
+        foreach (var air_obj in big_chopper)
         {
             if (air_obj.activeSelf == true)
             {

@@ -21,6 +21,10 @@ public class EnemyTests : Play {
 		Engine.Frame();
 		Assert.True(Waves.big_chopper[0].activeSelf);
 		Assert.True(Waves.big_chopper[0].GetComponent<Enemy>().slider.gameObject.activeSelf);
+		// sent again while it is still flying, it does not stop
+		Input.PressKey(KeyCode.T);
+		Engine.Frame();
+		Assert.False(Waves.big_chopper[0].GetComponent<Enemy>().stop_enemy);
 	}
 
 	[Fact]
