@@ -166,7 +166,7 @@ public static class Scenes {
 		coins.coins = body(prefab("Coin", "coins"), 0.4f, 0.4f);
 		coins.coins.AddComponent<Coins>();
 		coins.BulletPickups = body(prefab("Bullet Upgrade"), 0.5f, 0.5f);
-		coins.BulletPickups.AddComponent<UpgradeBullet>();
+		coins.BulletPickups.AddComponent<UpgradeBullet>().speed = 3;
 
 		make("Health Kit Handler").AddComponent<HealthKitHandler>().healthkit =
 			body(make("Health Kit", active: false, tag: "health"), 0.5f, 0.5f);

@@ -34,7 +34,7 @@ public class EnemyHealthController : MonoBehaviour
             {
                 Health -= col.GetComponent<Bullet>().bulletPower;
             }
-            else
+            if (Health <= 0)
             {
                 GameObject.Find("CoinsManager").GetComponent<CoinsManager>().InitCoins(transform, noOfCoins);
                 GameObject explode = Instantiate(explosion, transform.position, Quaternion.identity);

@@ -8,7 +8,6 @@ public class FormationManager : MonoBehaviour {
     public GameObject[] waypoints2;
     public int current;
     public float timetoforamtion;
-    int i, j;
 
     IEnumerator coroutine1, coroutine2;
     bool lastJet, lastJet2;
@@ -60,19 +59,18 @@ public class FormationManager : MonoBehaviour {
         if (lastJet)
         {
             StartCoroutine(FormationInit());
-            i = 0;
             lastJet = false;
         }
         if (lastJet2)
         {
             StartCoroutine(FormationInit2());
-            j = 0;
             lastJet2 = false;
         }
     }
 
     IEnumerator FormationInit()
     {
+        int i = 0;
         yield return new WaitForSeconds(5);
 
         while (i <= 5)
@@ -86,6 +84,7 @@ public class FormationManager : MonoBehaviour {
 
     IEnumerator FormationInit2()
     {
+        int j = 0;
         yield return new WaitForSeconds(5);
 
         while (j <= 5)

@@ -29,7 +29,7 @@ public class Laser : MonoBehaviour {
 		print ("stay "+col.gameObject);
 	}
 
-	void OnCollisonEnter2D(Collision2D col)
+	void OnCollisionEnter2D(Collision2D col)
 	{
 		print ("collll "+col.gameObject);
 	}

@@ -54,8 +54,8 @@ public class PlayerMovement1 : MonoBehaviour {
 				
 				
 			} 
-			
-			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.identity, Time.deltaTime * tiltSpeed);
+			else
+				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.identity, Time.deltaTime * tiltSpeed);
 
 
 

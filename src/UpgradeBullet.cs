@@ -5,7 +5,7 @@ public class UpgradeBullet : MonoBehaviour {
 	public float speed;
 	// Update is called once per frame
 	void Update () {
-			GetComponent<Rigidbody2D> ().velocity = Vector2.left * 3f;
+			GetComponent<Rigidbody2D> ().velocity = Vector2.left * speed;
 	}
 	void OnTriggerEnter2D(Collider2D other){
 		if (other.tag == "Player") {

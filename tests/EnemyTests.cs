@@ -219,9 +219,6 @@ public class EnemyTests : Play {
 		Assert.Equal(-2f, jet.transform.position.x, 0);
 		Assert.Equal(3f, jet.transform.position.y, 0);
 		Hit(jet, Ship.bullet);
-		Assert.Equal(0f, jet.GetComponent<EnemyHealthController>().Health);
-		Assert.Equal("0", Gui.score_text.text);
-		Hit(jet, Ship.bullet);
 		Assert.Null(Obj("Jet(Clone)"));
 		Assert.Equal("2", Gui.score_text.text);
 		jet = Object.Instantiate(formations.Jets, new Vector3(10, 4, 0), Quaternion.identity);
