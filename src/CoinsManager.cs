@@ -15,7 +15,7 @@ public class CoinsManager : MonoBehaviour {
     {
         for (int i = 0; i < n; i++)
         {
-            GameObject g = (GameObject)Instantiate(coins, pos.position, pos.rotation);
+            GameObject g = Instantiate(coins, pos.position, pos.rotation);
             g.GetComponent<Rigidbody2D>().velocity = new Vector2 (10f, 5f);
         }
     }
@@ -27,7 +27,7 @@ public class CoinsManager : MonoBehaviour {
             // Viewport x 1.2 lies beyond the right edge, so the pickup enters from off-screen at a
             // random height between 15% and 75% of the view.
             Vector3 CamMaxVToWorld = CameraPositions.ViewtoWorld(1.2f, Random.Range(0.15f, 0.75f), 10);
-            GameObject Bullets = Instantiate(BulletPickups, CamMaxVToWorld, Quaternion.identity) as GameObject;
+            Instantiate(BulletPickups, CamMaxVToWorld, Quaternion.identity);
         }
     }
 }

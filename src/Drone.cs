@@ -65,7 +65,7 @@ public class Drone : MonoBehaviour {
             // Cancels pending timers and re-arms all flags before deactivation, so a reactivated
             // drone restarts from step -1.
             reset();
-            GameObject explode = (GameObject)Instantiate(explosion, transform.position, Quaternion.identity);
+            GameObject explode = Instantiate(explosion, transform.position, Quaternion.identity);
             Destroy(explode, 2);
             sheildhealth();
             player_obj.increaseScore(2);
@@ -86,7 +86,7 @@ public class Drone : MonoBehaviour {
             if (col.tag != "destroy")
             {
                 
-                GameObject explode = (GameObject)Instantiate(explosion, transform.position, Quaternion.identity);
+                GameObject explode = Instantiate(explosion, transform.position, Quaternion.identity);
                 Destroy(explode, 2);
             }
             gameObject.SetActive(false);
@@ -122,7 +122,7 @@ public class Drone : MonoBehaviour {
     {
         // Uses the prefab's own rotation; the shot moves left at 6 units per second and is removed
         // after 5 seconds.
-        GameObject b = (GameObject)Instantiate(bullet, fire_position.position, bullet.transform.rotation);
+        GameObject b = Instantiate(bullet, fire_position.position, bullet.transform.rotation);
         b.GetComponent<Rigidbody2D>().velocity = new Vector2(-6, 0);
         Destroy(b, 5);
     }

@@ -101,7 +101,7 @@ public class Enemy : MonoBehaviour {
 				if (slider.value <= 0) {
 					GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
 					reset ();
-					GameObject shadow_effect = (GameObject)Instantiate (explosion, transform.position, Quaternion.identity);
+					GameObject shadow_effect = Instantiate (explosion, transform.position, Quaternion.identity);
 					Destroy (shadow_effect, 2f);
 					sheildhealth ();
 					hits++;
@@ -118,7 +118,7 @@ public class Enemy : MonoBehaviour {
 					// its second.
 					if (hits > 1) {
 						GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
-						GameObject shadow_effect = (GameObject)Instantiate (explosion, transform.position, Quaternion.identity);
+						GameObject shadow_effect = Instantiate (explosion, transform.position, Quaternion.identity);
 						Destroy (shadow_effect, 2f);
 						sheildhealth ();
 						regenerate ();
@@ -131,7 +131,7 @@ public class Enemy : MonoBehaviour {
 					GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
 					GameObject.Find ("CoinsManager").GetComponent<CoinsManager> ().InitCoins (transform, noOfCoins);
 					reset ();
-					GameObject shadow_effect = (GameObject)Instantiate (explosion, transform.position, Quaternion.identity);
+					GameObject shadow_effect = Instantiate (explosion, transform.position, Quaternion.identity);
 					Destroy (shadow_effect, 2f);
 					sheildhealth ();
 					player_obj.increaseScore (2);
@@ -147,7 +147,7 @@ public class Enemy : MonoBehaviour {
 				regenerate ();
 			}
 			if (col.tag != "destroy") {
-				GameObject shadow_effect = (GameObject)Instantiate (explosion, transform.position, Quaternion.identity);
+				GameObject shadow_effect = Instantiate (explosion, transform.position, Quaternion.identity);
 				Destroy (shadow_effect, 2f);
 			}
 			gameObject.SetActive (false);
@@ -189,7 +189,7 @@ public class Enemy : MonoBehaviour {
 	}
 
 	void fire() { // shooting position
-		GameObject tmp_bullet = (GameObject)Instantiate (bullet, fire_position.position, bullet.transform.rotation);
+		GameObject tmp_bullet = Instantiate (bullet, fire_position.position, bullet.transform.rotation);
 		tmp_bullet.GetComponent<Rigidbody2D> ().velocity = new Vector2 (-fire_speed, 0f);
 		// Bullets travel left and are removed after 5 seconds.
 		Destroy (tmp_bullet,5f);
@@ -235,8 +235,7 @@ public class Enemy : MonoBehaviour {
         {
             // Covers deltaTime × 0.5 of the remaining distance each frame, and the orbit begins
             // within 1 unit of the target.
-            Vector3 lerp = Vector3.Lerp(transform.position, new Vector3(1.2f, 0, 0), Time.deltaTime * 0.5f); ;
-            transform.position = lerp;
+            transform.position = Vector3.Lerp(transform.position, new Vector3(1.2f, 0, 0), Time.deltaTime * 0.5f);
             
             Diff = Vector3.Distance(transform.position, new Vector3(1.2f, 0, 0));
             if (Diff <= 1)

@@ -17,14 +17,14 @@ public class EnemyHealthController : MonoBehaviour
         if (col.tag == "shield")
         {
             GameObject.Find("CoinsManager").GetComponent<CoinsManager>().InitCoins(transform, noOfCoins);
-            GameObject explode = Instantiate(explosion, transform.position, Quaternion.identity);
+            Instantiate(explosion, transform.position, Quaternion.identity);
             player_obj.increaseScore(2);
             Destroy(gameObject);
         }
         if (col.tag == "laser")
         {
             GameObject.Find("CoinsManager").GetComponent<CoinsManager>().InitCoins(transform, noOfCoins);
-            GameObject explode = Instantiate(explosion, transform.position, Quaternion.identity);
+            Instantiate(explosion, transform.position, Quaternion.identity);
             player_obj.increaseScore(2);
             Destroy(gameObject);
         }
@@ -37,7 +37,7 @@ public class EnemyHealthController : MonoBehaviour
             if (Health <= 0)
             {
                 GameObject.Find("CoinsManager").GetComponent<CoinsManager>().InitCoins(transform, noOfCoins);
-                GameObject explode = Instantiate(explosion, transform.position, Quaternion.identity);
+                Instantiate(explosion, transform.position, Quaternion.identity);
                 player_obj.increaseScore(2);
                 Destroy(gameObject);
             }

@@ -353,7 +353,6 @@ public class EnemyManager : MonoBehaviour {
         big_jeep[bigjeep_index].SetActive(true);
         big_jeep[bigjeep_index].GetComponent<Rigidbody2D>().velocity = new Vector2(-4f, 0f);
         
-        Jeep jeep = big_jeep[bigjeep_index].GetComponent<Jeep>();
         big_jeep[bigjeep_index].GetComponent<Jeep>().animator.SetFloat("Speed", 1f);
         bigjeep_index++;
     }

@@ -48,7 +48,7 @@ public class Jeep : MonoBehaviour {
 			GetComponent<Rigidbody2D> ().velocity = new Vector2 (0,0);
             GameObject.Find("CoinsManager").GetComponent<CoinsManager>().InitCoins(this.transform,noOfCoins);
             reset();
-			GameObject EXP = (GameObject)Instantiate (explosion, transform.position, Quaternion.identity);
+			GameObject EXP = Instantiate (explosion, transform.position, Quaternion.identity);
 			Destroy (EXP, 2);
 			sheildhealth ();
 			//hits only when enemy is jeep enemy plane
@@ -68,7 +68,7 @@ public class Jeep : MonoBehaviour {
 			GetComponent<Rigidbody2D> ().velocity = new Vector2 (0,0);
 			reset ();
 			if (col.tag != "destroy") {
-				GameObject EXP = (GameObject)Instantiate (explosion, transform.position, Quaternion.identity);
+				GameObject EXP = Instantiate (explosion, transform.position, Quaternion.identity);
 				Destroy (EXP, 2);
 			}
 			this.gameObject.SetActive (false);
@@ -133,7 +133,7 @@ public class Jeep : MonoBehaviour {
 
 	void fire()
 	{
-		GameObject c = (GameObject)Instantiate(bullet,point.transform.position,bullet.transform.rotation*launcher.transform.rotation);
+		GameObject c = Instantiate(bullet,point.transform.position,bullet.transform.rotation*launcher.transform.rotation);
 		lookat (launcher.transform, target);
 		c.GetComponent<Rigidbody2D>().velocity=launcher.transform.right*-8;
 		Destroy(c,5);

@@ -94,7 +94,7 @@ public class Player : MonoBehaviour {
 		// they do not touch one another.
 		for (int i = 0; i <= BulletUpgradenumber; i++) {
 			Vector3 at = fire_position.position + gun.up * ((i - BulletUpgradenumber * 0.5f) * 0.4f);
-			GameObject tmp_bullet = (GameObject)Instantiate (bullet, at, gun.rotation);
+			GameObject tmp_bullet = Instantiate (bullet, at, gun.rotation);
 			tmp_bullet.GetComponent<Rigidbody2D> ().velocity = gun.right * bullet_speed;
 			// Gone once it has crossed the screen's right edge.
 			Destroy (tmp_bullet, (CameraPositions.max_VtoW.x - at.x) / tmp_bullet.GetComponent<Rigidbody2D> ().velocity.x);
@@ -102,7 +102,7 @@ public class Player : MonoBehaviour {
 	}
 
 	public void bombFire() {
-		GameObject tmp_bomb = (GameObject)Instantiate (bomb, fire_position.position, Quaternion.identity);
+		GameObject tmp_bomb = Instantiate (bomb, fire_position.position, Quaternion.identity);
 		tmp_bomb.GetComponent<Rigidbody2D> ().velocity = Vector2.right * bomb_speed;
 	}
 

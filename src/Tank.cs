@@ -41,7 +41,7 @@ public class Tank : MonoBehaviour {
 			if (slider.value <= 0) {
 				GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 				reset ();
-				GameObject EXP = (GameObject)Instantiate (explosion, transform.position, Quaternion.identity);
+				GameObject EXP = Instantiate (explosion, transform.position, Quaternion.identity);
 				Destroy (EXP, 2);
 				sheildhealth ();
 				regenerate ();
@@ -55,7 +55,7 @@ public class Tank : MonoBehaviour {
 			reset ();
 			regenerate ();
 			if (col.tag != "destroy") {
-				GameObject EXP = (GameObject)Instantiate (explosion, transform.position, Quaternion.identity);
+				GameObject EXP = Instantiate (explosion, transform.position, Quaternion.identity);
 				Destroy (EXP, 2);
 			}
 			gameObject.SetActive (false);
@@ -75,7 +75,7 @@ public class Tank : MonoBehaviour {
 	}
 
 	void fire() {
-		GameObject c = (GameObject)Instantiate (bullet, point.position, bullet.transform.rotation * launcher.rotation);
+		GameObject c = Instantiate (bullet, point.position, bullet.transform.rotation * launcher.rotation);
 		c.GetComponent<Rigidbody2D> ().velocity = launcher.right * -fire_speed;
 		Destroy (c, 5);
 	}
