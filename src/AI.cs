@@ -16,8 +16,8 @@ public class AI : MonoBehaviour {
     // Use this for initialization
     void Start () {
         speed = Random.Range(1f, 7.0f);
-        Vector2 dis = new Vector2(0, 0);
-        transform.position = dis;
+        Vector2 center = new Vector2(0, 0);
+        transform.position = center;
     }
 	
 	// Update is called once per frame
@@ -41,9 +41,9 @@ public class AI : MonoBehaviour {
                 // seconds.
                 float x = Mathf.Cos(elapsed * 0.5f * Mathf.PI) * 2f - speed * Time.deltaTime;
                 float y = Mathf.Sin(elapsed * 0.5f * Mathf.PI / 2) * 3f;
-                Vector2 dis = new Vector2(0, 0);
-                Vector2 dis2 = new Vector2(x, y);
-                transform.position = dis + dis2;
+                Vector2 center = new Vector2(0, 0);
+                Vector2 offset = new Vector2(x, y);
+                transform.position = center + offset;
             }  
         }
 	}

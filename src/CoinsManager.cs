@@ -26,8 +26,8 @@ public class CoinsManager : MonoBehaviour {
         {
             // Viewport x 1.2 lies beyond the right edge, so the pickup enters from off-screen at a
             // random height between 15% and 75% of the view.
-            Vector3 CamMaxVToWorld = CameraPositions.ViewtoWorld(1.2f, Random.Range(0.15f, 0.75f), 10);
-            Instantiate(BulletPickups, CamMaxVToWorld, Quaternion.identity);
+            Vector3 start_position = CameraPositions.ViewtoWorld(1.2f, Random.Range(0.15f, 0.75f), 10);
+            Instantiate(BulletPickups, start_position, Quaternion.identity);
         }
     }
 }

@@ -41,7 +41,7 @@ public class Drone : MonoBehaviour {
     /// Vertical speed for updownmove; its sign flips each call, so the drone alternates up and down
     /// at 2 units per second.
     /// </summary>
-    int x = 2;
+    int updown_speed = 2;
 	// Use this for initialization
 	void Start () {
         player = GameObject.FindGameObjectWithTag("Player");
@@ -122,9 +122,9 @@ public class Drone : MonoBehaviour {
     {
         // Uses the prefab's own rotation; the shot moves left at 6 units per second and is removed
         // after 5 seconds.
-        GameObject b = Instantiate(bullet, fire_position.position, bullet.transform.rotation);
-        b.GetComponent<Rigidbody2D>().velocity = new Vector2(-6, 0);
-        Destroy(b, 5);
+        GameObject tmp_bullet = Instantiate(bullet, fire_position.position, bullet.transform.rotation);
+        tmp_bullet.GetComponent<Rigidbody2D>().velocity = new Vector2(-6, 0);
+        Destroy(tmp_bullet, 5);
     }
     void cancelisinvoke()
     {
@@ -162,8 +162,8 @@ public class Drone : MonoBehaviour {
     }
     void updownmove()
     {
-        x = x * -1;
-        GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, x);
+        updown_speed = updown_speed * -1;
+        GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, updown_speed);
     }
 	// Update is called once per frame
 	void Update () {

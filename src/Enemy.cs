@@ -101,8 +101,8 @@ public class Enemy : MonoBehaviour {
 				if (slider.value <= 0) {
 					GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
 					reset ();
-					GameObject shadow_effect = Instantiate (explosion, transform.position, Quaternion.identity);
-					Destroy (shadow_effect, 2f);
+					GameObject explode = Instantiate (explosion, transform.position, Quaternion.identity);
+					Destroy (explode, 2f);
 					sheildhealth ();
 					hits++;
 					regenerate ();
@@ -118,8 +118,8 @@ public class Enemy : MonoBehaviour {
 					// its second.
 					if (hits > 1) {
 						GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
-						GameObject shadow_effect = Instantiate (explosion, transform.position, Quaternion.identity);
-						Destroy (shadow_effect, 2f);
+						GameObject explode = Instantiate (explosion, transform.position, Quaternion.identity);
+						Destroy (explode, 2f);
 						sheildhealth ();
 						regenerate ();
 						player_obj.increaseScore (2);
@@ -131,8 +131,8 @@ public class Enemy : MonoBehaviour {
 					GetComponent<Rigidbody2D> ().velocity = new Vector2 (0f, 0f);
 					GameObject.Find ("CoinsManager").GetComponent<CoinsManager> ().InitCoins (transform, noOfCoins);
 					reset ();
-					GameObject shadow_effect = Instantiate (explosion, transform.position, Quaternion.identity);
-					Destroy (shadow_effect, 2f);
+					GameObject explode = Instantiate (explosion, transform.position, Quaternion.identity);
+					Destroy (explode, 2f);
 					sheildhealth ();
 					player_obj.increaseScore (2);
 					gameObject.SetActive (false);
@@ -147,8 +147,8 @@ public class Enemy : MonoBehaviour {
 				regenerate ();
 			}
 			if (col.tag != "destroy") {
-				GameObject shadow_effect = Instantiate (explosion, transform.position, Quaternion.identity);
-				Destroy (shadow_effect, 2f);
+				GameObject explode = Instantiate (explosion, transform.position, Quaternion.identity);
+				Destroy (explode, 2f);
 			}
 			gameObject.SetActive (false);
 		}

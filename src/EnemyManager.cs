@@ -261,16 +261,16 @@ public class EnemyManager : MonoBehaviour {
         small_enemies[small_index].SetActive(true);
         small_enemies[small_index].GetComponent<Rigidbody2D>().velocity = new Vector2(-4f, 0f);
 
-        Enemy enemy1 = small_enemies[small_index].GetComponent<Enemy>();
+        Enemy enemy = small_enemies[small_index].GetComponent<Enemy>();
         if (total>11 && total<30) 
         {
-            enemy1.fire_power = 0.4f;
-            enemy1.fire_speed = 14f;
+            enemy.fire_power = 0.4f;
+            enemy.fire_speed = 14f;
         }
         else if (total > 30 && total < 50)
         { 
-            enemy1.fire_power = 0.4f;
-            enemy1.fire_speed = 16f;
+            enemy.fire_power = 0.4f;
+            enemy.fire_speed = 16f;
         }
         small_index++;
     }
@@ -302,22 +302,22 @@ public class EnemyManager : MonoBehaviour {
         big_enemies[big_index].SetActive(true);
         big_enemies[big_index].GetComponent<Rigidbody2D>().velocity = new Vector2(-4f,0f);
 
-        Enemy enemy2 = big_enemies[big_index].GetComponent<Enemy>();
+        Enemy enemy = big_enemies[big_index].GetComponent<Enemy>();
         if (total>30 && total<60)
         {
-            enemy2.fire_power = 0.3f;
-            enemy2.speed = 1.8f;
-            enemy2.health = 0.06f;
-            enemy2.fire_speed = 14f;
+            enemy.fire_power = 0.3f;
+            enemy.speed = 1.8f;
+            enemy.health = 0.06f;
+            enemy.fire_speed = 14f;
         }
-        enemy2.slider.gameObject.SetActive(true);
+        enemy.slider.gameObject.SetActive(true);
         if (is_aircraft_active)
         {
-            enemy2.stop_enemy = false;
+            enemy.stop_enemy = false;
         }
         else
         {
-            enemy2.stop_enemy = true;
+            enemy.stop_enemy = true;
         }
         big_index++;
     }
@@ -444,16 +444,16 @@ public class EnemyManager : MonoBehaviour {
         small_chopper[smallchopper_index].SetActive(true);
         small_chopper[smallchopper_index].GetComponent<Rigidbody2D>().velocity = new Vector2(-4f, 0f);
 
-        Enemy enemy1 = small_chopper[smallchopper_index].GetComponent<Enemy>();
+        Enemy enemy = small_chopper[smallchopper_index].GetComponent<Enemy>();
         if (total > 11 && total < 30)
         {
-            enemy1.fire_power = 0.8f;
-            enemy1.fire_speed = 14f;
+            enemy.fire_power = 0.8f;
+            enemy.fire_speed = 14f;
         }
         else if (total > 30 && total < 50)
         {
-            enemy1.fire_power = 0.6f;
-            enemy1.fire_speed = 16f;
+            enemy.fire_power = 0.6f;
+            enemy.fire_speed = 16f;
         }
         smallchopper_index++;
     }
@@ -479,29 +479,29 @@ public class EnemyManager : MonoBehaviour {
         big_chopper[bigchopper_index].SetActive(true);
         big_chopper[bigchopper_index].GetComponent<Rigidbody2D>().velocity = new Vector2(-4f, 0f);
 
-        Enemy enemy2 = big_chopper[bigchopper_index].GetComponent<Enemy>();
+        Enemy enemy = big_chopper[bigchopper_index].GetComponent<Enemy>();
         if (total > 11 && total < 30)
         {
-            enemy2.fire_power = 0.4f;
-            enemy2.speed = 3f;
-            enemy2.health = 0.04f;
-            enemy2.fire_speed = 14f;
+            enemy.fire_power = 0.4f;
+            enemy.speed = 3f;
+            enemy.health = 0.04f;
+            enemy.fire_speed = 14f;
         }
         else if (total > 30 && total < 50)
         {
-            enemy2.fire_power = 0.35f;
-            enemy2.speed = 3.5f;
-            enemy2.health = 0.03f;
-            enemy2.fire_speed = 16f;
+            enemy.fire_power = 0.35f;
+            enemy.speed = 3.5f;
+            enemy.health = 0.03f;
+            enemy.fire_speed = 16f;
         }
-        enemy2.slider.gameObject.SetActive(true);
+        enemy.slider.gameObject.SetActive(true);
         if (is_chopper_active)
         {
-            enemy2.stop_enemy = false;
+            enemy.stop_enemy = false;
         }
         else
         {
-            enemy2.stop_enemy = true;
+            enemy.stop_enemy = true;
         }
         bigchopper_index++;
     }

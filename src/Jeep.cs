@@ -48,8 +48,8 @@ public class Jeep : MonoBehaviour {
 			GetComponent<Rigidbody2D> ().velocity = new Vector2 (0,0);
             GameObject.Find("CoinsManager").GetComponent<CoinsManager>().InitCoins(this.transform,noOfCoins);
             reset();
-			GameObject EXP = Instantiate (explosion, transform.position, Quaternion.identity);
-			Destroy (EXP, 2);
+			GameObject explode = Instantiate (explosion, transform.position, Quaternion.identity);
+			Destroy (explode, 2);
 			sheildhealth ();
 			//hits only when enemy is jeep enemy plane
 			if (is_big) {
@@ -68,8 +68,8 @@ public class Jeep : MonoBehaviour {
 			GetComponent<Rigidbody2D> ().velocity = new Vector2 (0,0);
 			reset ();
 			if (col.tag != "destroy") {
-				GameObject EXP = Instantiate (explosion, transform.position, Quaternion.identity);
-				Destroy (EXP, 2);
+				GameObject explode = Instantiate (explosion, transform.position, Quaternion.identity);
+				Destroy (explode, 2);
 			}
 			this.gameObject.SetActive (false);
 
@@ -133,18 +133,18 @@ public class Jeep : MonoBehaviour {
 
 	void fire()
 	{
-		GameObject c = Instantiate(bullet,point.transform.position,bullet.transform.rotation*launcher.transform.rotation);
+		GameObject tmp_bullet = Instantiate(bullet,point.transform.position,bullet.transform.rotation*launcher.transform.rotation);
 		lookat (launcher.transform, target);
-		c.GetComponent<Rigidbody2D>().velocity=launcher.transform.right*-8;
-		Destroy(c,5);
+		tmp_bullet.GetComponent<Rigidbody2D>().velocity=launcher.transform.right*-8;
+		Destroy(tmp_bullet,5);
 
 	}
 
-	void lookat(Transform player,Transform looktarget)
+	void lookat(Transform from,Transform looktarget)
 	{
-		Vector3 v = player.transform.position - looktarget.position;
+		Vector3 v = from.transform.position - looktarget.position;
 		angle = Mathf.Atan2(v.y,v.x) * Mathf.Rad2Deg;
-		player.transform.rotation = Quaternion.AngleAxis (angle, Vector3.forward);
+		from.transform.rotation = Quaternion.AngleAxis (angle, Vector3.forward);
 	}
 
 	void cancelisinvoke()

@@ -45,8 +45,8 @@ public class Positioning : MonoBehaviour {
 		//  horizontal colliders
 		for(int i=0; i<colliders_horizontal.Length; i++){		
 			
-			Vector3 v3 = CameraPositions.ViewtoWorld(0f, collidersize_horizontal[i], 0f);			
-			colliders_horizontal[i].transform.position = new Vector3(colliders_horizontal[i].transform.position.x, v3.y, 
+			Vector3 collider_vector = CameraPositions.ViewtoWorld(0f, collidersize_horizontal[i], 0f);			
+			colliders_horizontal[i].transform.position = new Vector3(colliders_horizontal[i].transform.position.x, collider_vector.y, 
 			                                                         colliders_horizontal[i].transform.position.z );
 		}
 

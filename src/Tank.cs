@@ -41,8 +41,8 @@ public class Tank : MonoBehaviour {
 			if (slider.value <= 0) {
 				GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 				reset ();
-				GameObject EXP = Instantiate (explosion, transform.position, Quaternion.identity);
-				Destroy (EXP, 2);
+				GameObject explode = Instantiate (explosion, transform.position, Quaternion.identity);
+				Destroy (explode, 2);
 				sheildhealth ();
 				regenerate ();
 				EnemyManager.is_dead = true;
@@ -55,8 +55,8 @@ public class Tank : MonoBehaviour {
 			reset ();
 			regenerate ();
 			if (col.tag != "destroy") {
-				GameObject EXP = Instantiate (explosion, transform.position, Quaternion.identity);
-				Destroy (EXP, 2);
+				GameObject explode = Instantiate (explosion, transform.position, Quaternion.identity);
+				Destroy (explode, 2);
 			}
 			gameObject.SetActive (false);
 		}
@@ -75,9 +75,9 @@ public class Tank : MonoBehaviour {
 	}
 
 	void fire() {
-		GameObject c = Instantiate (bullet, point.position, bullet.transform.rotation * launcher.rotation);
-		c.GetComponent<Rigidbody2D> ().velocity = launcher.right * -fire_speed;
-		Destroy (c, 5);
+		GameObject tmp_bullet = Instantiate (bullet, point.position, bullet.transform.rotation * launcher.rotation);
+		tmp_bullet.GetComponent<Rigidbody2D> ().velocity = launcher.right * -fire_speed;
+		Destroy (tmp_bullet, 5);
 	}
 
 	void lookat(Transform from, Transform looktarget) {
