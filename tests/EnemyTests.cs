@@ -1,4 +1,4 @@
-// The waves and their enemies, the jet formations, the pickups, the scenery and the debug tap (J24 to J32).
+// The waves and their enemies, the jet formations, the pickups, the scenery and the debug tap.
 using System.Linq;
 using UnityEngine;
 using Xunit;

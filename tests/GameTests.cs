@@ -1,5 +1,5 @@
 // The game scene: start, the ship's moves and weapons, shield, score, coins, damage and the pause
-// and game-over popups (J14 to J23).
+// and game-over popups.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

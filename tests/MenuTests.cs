@@ -1,4 +1,4 @@
-// Start-up, the shop, the ads, the leaderboard, the social rewards and the menu's backdrop (J1 to J13).
+// Start-up, the shop, the ads, the leaderboard, the social rewards and the menu's backdrop.
 using System.Collections.Generic;
 using Prime31;
 using UnityEngine;
