@@ -16,8 +16,7 @@ public class AI : MonoBehaviour {
     // Use this for initialization
     void Start () {
         speed = Random.Range(1f, 7.0f);
-        Vector2 center = new Vector2(0, 0);
-        transform.position = center;
+        transform.position = new Vector2(0, 0);
     }
 	
 	// Update is called once per frame

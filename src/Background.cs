@@ -22,7 +22,6 @@ public class Background : MonoBehaviour {
         mr.sortingLayerName = layer;
         // The modulo keeps the offset in [0,1) for a positive speed; for example, speed 0.1 at 12
         // seconds gives 0.2.
-        Vector2 off = new Vector2(((speed * Time.time) % 1), 0);
-        mat.mainTextureOffset = off;
+        mat.mainTextureOffset = new Vector2(((speed * Time.time) % 1), 0);
     }
 }
